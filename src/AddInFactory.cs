@@ -1,6 +1,5 @@
 using System;
 using System.IO;
-using System.Windows.Forms;
 
 namespace MELDADEX.RMS.AddIn
 {
@@ -72,14 +71,9 @@ namespace MELDADEX.RMS.AddIn
                         oAdSetup.ApplicationBase = appPath;
                         oAdSetup.ConfigurationFile = Path.Combine(appPath, "RRRMSManager.dll.config");
 
-                        MessageBox.Show("1");
-
                         m_domain = AppDomain.CreateDomain("RmsAddIn", AppDomain.CurrentDomain.Evidence, oAdSetup);
 
-                        MessageBox.Show("2");
                         m_addIn = m_domain.CreateInstanceFromAndUnwrap(strMnr, "MELDADEX.RMS.Manager.RmsAddInApp");
-
-                        MessageBox.Show("3");
                     }
                 }
             }
