@@ -54,6 +54,9 @@ namespace MELDADEX.RMS.Tests
             Assert.True(oEx is AppDomainUnloadedException || oEx is RemotingException, "" + oEx);
         }
 
+        /// <summary>
+        /// AppPath gives the first path element of the config beside the library, or null
+        /// </summary>
         [Fact]
         public void AppPathReadsFirstPathElement()
         {
@@ -61,6 +64,9 @@ namespace MELDADEX.RMS.Tests
             WithConfig("<config><folder>/opt/rms</folder></config>", () => Assert.Null(AddInFactory.AppPath));
         }
 
+        /// <summary>
+        /// Create on a folder without RRRMSManager.dll returns null
+        /// </summary>
         [Fact]
         public void CreateWithoutManagerReturnsNull()
         {
@@ -68,6 +74,9 @@ namespace MELDADEX.RMS.Tests
             Assert.Null(AddInFactory.AddIn);
         }
 
+        /// <summary>
+        /// Create loads the manager in another domain and calls go through
+        /// </summary>
         [Fact]
         public void CreateLoadsManagerInOtherDomain()
         {
@@ -86,6 +95,9 @@ namespace MELDADEX.RMS.Tests
             }
         }
 
+        /// <summary>
+        /// Unload and a second Create release the manager and its domain
+        /// </summary>
         [Fact]
         public void UnloadReleasesManagerAndDomain()
         {
@@ -100,12 +112,18 @@ namespace MELDADEX.RMS.Tests
             AddInFactory.Unload();
         }
 
+        /// <summary>
+        /// Create(null) finds the install folder through the config
+        /// </summary>
         [Fact]
         public void CreateFindsFolderThroughConfig()
         {
             WithConfig("<config><path>" + m_stub + "</path></config>", () => Assert.NotNull(AddInFactory.Create(null) as IRmsAddIn));
         }
 
+        /// <summary>
+        /// Create on a manager that is not an assembly throws and leaves no add-in
+        /// </summary>
         [Fact]
         public void CreateOnBrokenManagerThrowsAndUnloads()
         {
