@@ -131,25 +131,25 @@ namespace MELDADEX.RMS.AddIn
                     return null;
             }
 
-            System.Xml.XmlTextReader oR = null;
+            System.Xml.XmlTextReader oReader = null;
             try
             {
-                oR = new System.Xml.XmlTextReader(config);
+                oReader = new System.Xml.XmlTextReader(config);
                 // Stops the reader from fetching external DTDs or entities named in the file.
-                oR.XmlResolver = null;
+                oReader.XmlResolver = null;
                 // Only the text of the first "path" element is returned; without one the result is
                 // null.
-                while (oR.Read())
-                    if (oR.NodeType == System.Xml.XmlNodeType.Element && oR.Name == "path")
-                        if (oR.Read())
-                            return oR.ReadContentAsString();
+                while (oReader.Read())
+                    if (oReader.NodeType == System.Xml.XmlNodeType.Element && oReader.Name == "path")
+                        if (oReader.Read())
+                            return oReader.ReadContentAsString();
             }
             finally
             {
-                if (oR != null)
-                    oR.Close();
+                if (oReader != null)
+                    oReader.Close();
 
-                oR = null;
+                oReader = null;
             }
 
             return null;
