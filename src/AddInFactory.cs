@@ -109,7 +109,7 @@ namespace MELDADEX.RMS.AddIn
             m_domain = null;
         }
         /// <summary>
-        /// Retrun RMS AddIn PATH
+        /// Return RMS AddIn PATH
         /// </summary>
         /// <returns>path for config file</returns>
         public static string AppPath

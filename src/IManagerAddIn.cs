@@ -6,11 +6,11 @@ namespace MELDADEX.RMS.AddIn
     public interface IManagerAddIn
     {
         /// <summary>
-        /// open main winow manager
+        /// open main window manager
         /// </summary>
         void Open();
         /// <summary>
-        /// initialiaze test environment
+        /// initialize test environment
         /// </summary>
         void TestHooks();
     }
